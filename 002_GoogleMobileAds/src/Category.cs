@@ -1,0 +1,10 @@
+/// <summary>
+/// ONE is 0 and FIVE is 4, so an unset field reads as ONE.
+/// </summary>
+public enum Category {
+    ONE,
+    TWO,
+    THREE,
+    FOUR,
+    FIVE
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine.UI;
+
+public class PollGames : MonoBehaviour 
+{
+	[SerializeField]
+	private string url;
+
+	// Use this for initialization
+	IEnumerator Start () 
+	{
+		
+		WWW www = new WWW(url);
+
+		yield return www;
+		
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			yield break;
+		}
+		
+		
+		XmlDocument xmlDoc = new XmlDocument();
+		xmlDoc.LoadXml(www.text);
+		List<XmlEntity> xmlEntities = new List<XmlEntity>();
+		
+		XmlNode doc = xmlDoc.ChildNodes[0];
+		
+		int i = 0;
+		foreach (XmlNode node in doc.ChildNodes)
+		{
+			i++;
+		}
+		
+		int numGames = i;
+		
+		if (PlayerPrefs.HasKey("NumGames"))
+		{
+			int lastGames = PlayerPrefs.GetInt("NumGames");
+			
+			if (numGames > lastGames)
+			{
+				PlayerPrefs.SetInt("NumGames", numGames);
+				GetComponent<Text>().enabled = true;
+			}
+			
+			if (numGames < lastGames)
+			{
+				PlayerPrefs.SetInt("NumGames", numGames);
+			}
+		}
+		else
+		{
+			PlayerPrefs.SetInt("NumGames", numGames);
+		}
+
+		
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+		
+		
+	}
+}

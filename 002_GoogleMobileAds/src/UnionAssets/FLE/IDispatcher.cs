@@ -1,0 +1,50 @@
+using UnityEngine;
+
+namespace UnionAssets.FLE
+{
+	public delegate void EventHandlerFunction();
+	public delegate void DataEventHandlerFunction(CEvent e);
+
+	/// <summary>
+	/// Events are keyed either by name or by numeric ID, and handlers take either no argument or a
+	/// CEvent; the remove overloads mirror the add ones.
+	/// </summary>
+	public interface IDispatcher
+	{
+		void addEventListener(string eventName, EventHandlerFunction handler);
+		void addEventListener(int eventID, 		EventHandlerFunction handler);
+
+		void addEventListener(string eventName, DataEventHandlerFunction handler);
+		void addEventListener(int eventID, 		DataEventHandlerFunction handler);
+
+
+		void removeEventListener(string eventName, 	EventHandlerFunction handler);
+		void removeEventListener(int eventID, 		EventHandlerFunction handler);
+
+		void removeEventListener(string eventName, 	DataEventHandlerFunction handler);
+		void removeEventListener(int eventID, 		DataEventHandlerFunction handler);
+
+
+
+
+		void dispatchEvent(int eventID);
+		void dispatchEvent(int eventID, object data);
+
+		void dispatchEvent(string eventName);
+		void dispatchEvent(string eventName, object data);
+
+		/// <summary>
+		/// Same overload set as dispatchEvent: by ID or name, with or without data.
+		/// </summary>
+		void dispatch(int eventID);
+		void dispatch(int eventID, object data);
+
+		void dispatch(string eventName);
+		void dispatch(string eventName, object data);
+
+
+
+		void clearEvents();
+
+	}
+}

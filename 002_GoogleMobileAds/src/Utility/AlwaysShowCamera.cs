@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Utility
+{
+	public class AlwaysShowCamera : MonoBehaviour 
+	{
+		[SerializeField]
+		private Color color = Color.black;
+	}
+}
