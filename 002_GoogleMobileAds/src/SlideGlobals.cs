@@ -1,10 +1,4 @@
 using UnityEngine;
-/// <summary>
-/// Numeric values index Generator.levelsPerGame, and lowercase names are the Resources folder
-/// names.
-/// </summary>
-public enum Category { ONE = 0, TWO, THREE };
-public enum Difficulty { EASY = 0, NORMAL, HARD };
 public class SlideGlobals : MonoBehaviour
 {
     public static Difficulty difficulty = Difficulty.EASY;
