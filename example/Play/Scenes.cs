@@ -13,9 +13,22 @@ namespace Play
 		{
 			Player.Reset(typeof(SlideGlobals).Assembly, prefsPath);
 			Ui.Clear();
-			Player.Register("MainMenu", MainMenu);
+			RegisterMenus();
+			RegisterSlide();
+			RegisterMoreGames();
+			RegisterCountingToMemory();
+			RegisterRecyclingToTicTacToe();
+			RegisterVictory();
 			Player.Load(scene);
 		}
+
+		// Each group of scenes registers itself, in build order, from its own file under Scenes/.
+		static partial void RegisterMenus();
+		static partial void RegisterSlide();
+		static partial void RegisterMoreGames();
+		static partial void RegisterCountingToMemory();
+		static partial void RegisterRecyclingToTicTacToe();
+		static partial void RegisterVictory();
 
 		public static GameObject Make(string name, Vector3 position, params Type[] components)
 		{
@@ -64,12 +77,6 @@ namespace Play
 			music.clip = Clip("music", 120);
 			music.loop = true;
 			Player.Set(fade.GetComponent<TransitionFade>(), "mat", new Material(Shader.Find("Transition/Cutoff")));
-		}
-
-		static void MainMenu()
-		{
-			MainCamera();
-			Fade();
 		}
 	}
 }
