@@ -77,6 +77,10 @@ public class Fairy : MonoBehaviour
     }
     private void OnMouseDown()
     {
+        AudioSource source = GetComponent<AudioSource>();
+        source.clip = fairySounds[Random.Range(0, fairySounds.Length)];
+        source.Play();
+        Instantiate(sparklyPrefab, transform.position, Quaternion.identity);
     }
     private void OnBecameInvisible()
     {
