@@ -63,7 +63,6 @@ namespace TicTacToe {
 		} else {
 			Controller.GetComponent<Controller>().canPlay = true;
 		}
-		Controller.GetComponent<Controller>().CheckScore();
 	}
 
 	/// <summary>
