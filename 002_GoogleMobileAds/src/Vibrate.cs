@@ -5,9 +5,11 @@ public class Vibrate : MonoBehaviour {
 	private bool vibrate;
 
 	public void Vib() {
+		Handheld.Vibrate();
 	}
 
 	void Update() {
+		if(vibrate) Handheld.Vibrate();
 	}
 
 	public void StartVibrate() {
