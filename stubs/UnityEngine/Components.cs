@@ -255,14 +255,15 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		float playingUntil = -1;
+		float level = 1;
 
 		public AudioClip clip;
-		public float volume = 1;
 		public float time;
 		public bool playOnAwake = true;
 		public bool loop;
 
 		public bool isPlaying { get { return playingUntil >= Time.time; } }
+		public float volume { get { return level; } set { level = Mathf.Clamp01(value); } }
 
 		public void Play()
 		{
@@ -293,6 +294,11 @@ namespace UnityEngine
 			if (playOnAwake && !isPlaying)
 				Play();
 		}
+
+		/// <summary>
+		/// A disabled source stops, as in Unity.
+		/// </summary>
+		internal override void EngineDisable() { Stop(); }
 	}
 
 	/// <summary>

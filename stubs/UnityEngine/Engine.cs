@@ -73,6 +73,12 @@ namespace UnityEngine
 			}
 		}
 
+		static void Disable(Component c)
+		{
+			c.EngineDisable();
+			Call(c, "OnDisable", null);
+		}
+
 		static IEnumerable<GameObject> Tree(GameObject g)
 		{
 			yield return g;
@@ -92,7 +98,7 @@ namespace UnityEngine
 				foreach (Component c in d.components.ToArray())
 				{
 					if (wasActive && (!(c is Behaviour) || ((Behaviour)c).enabled))
-						Call(c, "OnDisable", null);
+						Disable(c);
 					else if (!wasActive && d.activeInHierarchy)
 						Wake(c);
 				}
@@ -108,7 +114,7 @@ namespace UnityEngine
 			if (b.enabled)
 				Wake(b);
 			else
-				Call(b, "OnDisable", null);
+				Disable(b);
 		}
 
 		/// <summary>

@@ -197,6 +197,8 @@ namespace UnityEngine
 		/// </summary>
 		internal virtual void EngineEnable() { }
 
+		internal virtual void EngineDisable() { }
+
 		/// <summary>
 		/// A copy for Instantiate; engine components override where they hold lists.
 		/// </summary>
