@@ -67,7 +67,8 @@ namespace UnityEngine
 		public Material sharedMaterial { get { return shared; } set { shared = value; instanced = false; } }
 
 		/// <summary>
-		/// Never null: like Unity, the first read gives this renderer its own copy.
+		/// Never null: like Unity, the first read gives this renderer its own copy, also of a
+		/// material assigned to it (a copy is owned only by the renderer that made it).
 		/// </summary>
 		public Material material
 		{
@@ -82,7 +83,7 @@ namespace UnityEngine
 				}
 				return shared;
 			}
-			set { shared = value; instanced = true; }
+			set { shared = value; instanced = false; }
 		}
 
 		internal override Component CloneComponent()
