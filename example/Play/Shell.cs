@@ -114,7 +114,8 @@ namespace Play
 			{
 				List<string> seen = new List<string>();
 				foreach (SpriteRenderer r in Parts<SpriteRenderer>(g).Where(r => r.enabled))
-					seen.Add("sprite " + (r.sprite == null ? "none" : r.sprite.name) + (r.color == Color.white ? "" : " " + r.color));
+					seen.Add("sprite " + (r.sprite == null ? "none" : r.sprite.name) + (r.color == Color.white ? "" : " " + r.color)
+						+ (r.sharedMaterial == null || r.sharedMaterial.color == Color.white ? "" : " material " + r.sharedMaterial.color));
 				foreach (MeshRenderer r in Parts<MeshRenderer>(g).Where(r => r.enabled && r.sharedMaterial != null))
 					seen.Add("mesh " + Describe(r.sharedMaterial));
 				foreach (LineRenderer r in Parts<LineRenderer>(g).Where(r => r.enabled))
@@ -130,6 +131,8 @@ namespace Play
 				foreach (Animator a in Parts<Animator>(g).Where(a => a.triggers.Count > 0))
 					seen.Add("animated " + string.Join(",", a.triggers));
 				string where = g.GetComponent<RectTransform>() != null ? "ui " + ((RectTransform)g.transform).anchoredPosition : g.transform.position.ToString();
+				if (g.transform.rotation.eulerAngles != Vector3.zero)
+					where += " turned " + g.transform.rotation.eulerAngles;
 				Console.WriteLine("  " + g.name + " " + where + (seen.Count > 0 ? ": " + string.Join("; ", seen) : ""));
 			}
 			foreach (string text in Player.GuiTexts)

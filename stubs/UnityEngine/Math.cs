@@ -111,6 +111,27 @@ namespace UnityEngine
 
 		public Quaternion inverse { get { return new Quaternion(-x, -y, -z, w); } }
 
+		/// <summary>
+		/// Degrees, 0 to 360, in Unity's order (the inverse of Euler).
+		/// </summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				double sinX = Math.Max(-1, Math.Min(1, 2 * (w * x - y * z)));
+				double ex = Math.Asin(sinX);
+				double ey = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
+				double ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
+				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+			}
+		}
+
+		static float Degrees(double radians)
+		{
+			double d = radians * 180 / Math.PI;
+			return (float)(d < -0.0005 ? d + 360 : Math.Max(d, 0));
+		}
+
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(
