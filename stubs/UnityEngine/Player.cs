@@ -44,6 +44,7 @@ namespace UnityEngine
 			Input.keysDown.Clear();
 			Input.mousePosition = Vector3.zero;
 			Time.time = 0;
+			Time.deltaTime = 1f / 60;
 			Handheld.vibrations = 0;
 			QualitySettings.SetQualityLevel(5);
 			Application.SetLoaded(-1);
@@ -74,6 +75,11 @@ namespace UnityEngine
 		}
 
 		public static void SetLanguage(SystemLanguage language) { Application.systemLanguage = language; }
+
+		/// <summary>
+		/// Frames a second of the device: Time.deltaTime is one over it (60 unless set).
+		/// </summary>
+		public static void SetFrameRate(float framesPerSecond) { Time.deltaTime = 1 / framesPerSecond; }
 
 		/// <summary>
 		/// Scenes in build order; a scene builder makes the scene's objects.

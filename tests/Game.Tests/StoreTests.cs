@@ -58,5 +58,22 @@ namespace Game.Tests
 			World.Find("BannerShow").SetActive(false);
 			Assert.False(banner.shown);
 		}
+
+		[Fact]
+		public void GraphicsBenchmarkLowersTheQualityOnlyOnASlowDevice()
+		{
+			World.Start("MainMenu");
+			Player.Run(10.1f);
+			Assert.Null(World.Find("GraphicsBenchmark").GetComponent<GraphicsBenchmark>());
+			Assert.False(PlayerPrefs.HasKey("highgraphics"));
+			Assert.Equal(5, QualitySettings.GetQualityLevel());
+
+			World.Start("MainMenu");
+			Player.SetFrameRate(30);
+			Player.Run(10.1f);
+			Assert.Null(World.Find("GraphicsBenchmark").GetComponent<GraphicsBenchmark>());
+			Assert.Equal(0, PlayerPrefs.GetInt("highgraphics", 1));
+			Assert.Equal(0, QualitySettings.GetQualityLevel());
+		}
 	}
 }
