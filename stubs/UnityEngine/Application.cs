@@ -111,7 +111,6 @@ namespace UnityEngine
 		internal static bool held;
 		internal static bool down;
 		internal static bool up;
-		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static bool frameDown;
 		static bool frameUp;
@@ -134,7 +133,7 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && frameDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && frameUp; }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key) || frameKeys.Contains(key); }
+		public static bool GetKey(KeyCode key) { return frameKeys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return frameKeys.Contains(key); }
 	}
 

@@ -63,8 +63,6 @@ namespace UnityEngine
 
 	public sealed class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
 		public Bounds bounds { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100); }
@@ -73,7 +71,7 @@ namespace UnityEngine
 		{
 			Vector3 size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0);
 			Vector3 center = new Vector3((0.5f - pivot.x) * size.x, (0.5f - pivot.y) * size.y, 0);
-			return new Sprite { texture = texture, rect = rect, bounds = new Bounds(center, size), name = texture.name };
+			return new Sprite { bounds = new Bounds(center, size), name = texture.name };
 		}
 	}
 
@@ -260,7 +258,6 @@ namespace UnityEngine
 
 		public bool isDone { get; internal set; }
 		public bool allowSceneActivation = true;
-		public float progress { get { return isDone ? 1 : 0.9f; } }
 	}
 
 	/// <summary>

@@ -6,11 +6,10 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>
-	/// An orthographic camera looking down +z, with no rotation.
+	/// An orthographic camera (as the game's are) looking down +z, with no rotation.
 	/// </summary>
 	public sealed class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 
 		/// <summary>
@@ -155,8 +154,6 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour
 	{
-		public Vector2 offset;
-
 		internal virtual Vector2 Extent { get { return Vector2.zero; } }
 
 		/// <summary>
@@ -168,8 +165,7 @@ namespace UnityEngine
 			{
 				Vector3 s = transform.lossyScale;
 				Vector2 e = Extent;
-				Vector3 center = transform.position + new Vector3(offset.x * s.x, offset.y * s.y, 0);
-				return new Bounds(center, new Vector3(Math.Abs(e.x * s.x), Math.Abs(e.y * s.y), 0));
+				return new Bounds(transform.position, new Vector3(Math.Abs(e.x * s.x), Math.Abs(e.y * s.y), 0));
 			}
 		}
 	}

@@ -138,8 +138,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		static bool Has(Component c, string name) { return Method(c.GetType(), name, 0) != null; }
-
 		/// <summary>
 		/// Calls a message; an exception is logged and the caller goes on, as in Unity.
 		/// </summary>

@@ -48,8 +48,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object clone = Engine.Instantiate(original, position, rotation);
-			return clone;
+			return Engine.Instantiate(original, position, rotation);
 		}
 
 		/// <summary>
@@ -274,7 +273,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 lossyScale

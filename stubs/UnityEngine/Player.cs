@@ -40,7 +40,6 @@ namespace UnityEngine
 			Shares.Clear();
 			GUI.texts.Clear();
 			Input.held = Input.down = Input.up = false;
-			Input.keys.Clear();
 			Input.keysDown.Clear();
 			Input.mousePosition = Vector3.zero;
 			Time.time = 0;
@@ -90,11 +89,6 @@ namespace UnityEngine
 		{
 			get { foreach (KeyValuePair<string, Action> s in Engine.scenes) yield return s.Key; }
 		}
-
-		/// <summary>
-		/// Makes objects as a scene loader does: Awake once every object holds its fields.
-		/// </summary>
-		public static void Build(Action build) { Engine.Build(build); }
 
 		/// <summary>
 		/// An asset GameObject: it gets no messages and is not found; Instantiate clones it.

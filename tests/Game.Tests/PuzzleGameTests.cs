@@ -17,7 +17,16 @@ namespace Game.Tests
 			Player.Run(1.2f);
 			Assert.Equal(new Vector3(4, 2, 0), bottle.transform.position);
 
-			Player.Drag(World.Find("Newspaper"), new Vector2(-4, -3));
+			// Within reach of its bin the lid opens; released there the item is collected.
+			Animator lid = World.Find("PaperBin").GetComponent<Animator>();
+			Player.Press(Player.ScreenPoint(World.Find("Newspaper").transform.position));
+			Player.Frame();
+			Player.Move(Player.ScreenPoint(new Vector3(-4, -2, 0)));
+			Player.Frame();
+			Assert.True(lid.GetBool("Open"));
+			Player.Release(Player.ScreenPoint(new Vector3(-4, -2, 0)));
+			Player.Frame();
+			Assert.Null(World.Find("Newspaper"));
 			Player.Drag(World.Find("Box"), new Vector2(-4, -3));
 			Assert.Null(World.Find("Box"));
 			Assert.NotNull(World.Find("Panel"));
