@@ -95,11 +95,15 @@ namespace UnityEngine
 				return;
 			foreach (GameObject d in Tree(g))
 			{
+				// Below g, only what was (or is now) active in the hierarchy is told.
+				bool reached = true;
+				for (Transform t = d.transform; t != g.transform; t = t.parent)
+					reached &= t.gameObject.activeSelf;
 				foreach (Component c in d.components.ToArray())
 				{
-					if (wasActive && (!(c is Behaviour) || ((Behaviour)c).enabled))
+					if (reached && wasActive && (!(c is Behaviour) || ((Behaviour)c).enabled))
 						Disable(c);
-					else if (!wasActive && d.activeInHierarchy)
+					else if (reached && !wasActive)
 						Wake(c);
 				}
 			}
