@@ -145,7 +145,7 @@ namespace UnityEngine
 	{
 		static Dictionary<string, int> values;
 
-		public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "KidsSlidingPuzzle", "playerprefs.txt");
+		public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "slide-puzzle-game", "playerprefs.txt");
 
 		static Dictionary<string, int> Values
 		{
