@@ -25,7 +25,7 @@ namespace Play
 
 		static void RecyclingGame()
 		{
-			Player.Set(MainCamera().AddComponent<Recycling.Controller>(), "overlay", Player.Prefab(new GameObject("Overlay")));
+			Player.Set(MainCamera().AddComponent<Recycling.Controller>(), "overlay", WinOverlay());
 			Drawn("Panel", new Vector3(0, 4.3f, 0));
 			GameObject paper = Drawn("PaperBin", new Vector3(-4, -3, 0), typeof(Animator));
 			GameObject glass = Drawn("GlassBin", new Vector3(4, -3, 0), typeof(Animator));
@@ -63,7 +63,7 @@ namespace Play
 			fireworks.SetActive(false);
 			Tangram.Controller controller = Make("Tray", new Vector3(0, -3.5f, 0), typeof(Tangram.Controller)).GetComponent<Tangram.Controller>();
 			Player.Set(controller, "pieces", pieces);
-			Player.Set(controller, "overlay", Player.Prefab(new GameObject("Overlay")));
+			Player.Set(controller, "overlay", WinOverlay());
 			Player.Set(controller, "fireworks", fireworks);
 			Player.Set(controller, "fire", fire.GetComponent<Tangram.ParticleController>());
 			Player.Set(controller, "startSpeed", 0.5f);
@@ -114,7 +114,7 @@ namespace Play
 			Player.Set(controller, "lines", Drawn("Line", new Vector3(0, -0.5f, 0), typeof(Animator)).GetComponent<Animator>());
 			Player.Set(controller, "lineDing", Drawn("DifficultyLine", new Vector3(0, 2.5f, 0)));
 			Player.Set(controller, "lineSound", Clip("line"));
-			Player.Set(controller, "overlay", Player.Prefab(new GameObject("Overlay")));
+			Player.Set(controller, "overlay", WinOverlay());
 		}
 	}
 }
