@@ -3,6 +3,7 @@
 // (open a store, vibrate) is recorded and printed through Player.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using BigGustave;
 
@@ -24,7 +25,21 @@ namespace UnityEngine
 	{
 		static int level = -1;
 
-		public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
+		/// <summary>
+		/// The device's language: this machine's UI culture, by its neutral culture's English name
+		/// (the invariant culture reads as English, a language without a name here as Unknown).
+		/// </summary>
+		public static SystemLanguage systemLanguage { get; } = Language(CultureInfo.CurrentUICulture);
+
+		static SystemLanguage Language(CultureInfo culture)
+		{
+			while (!culture.IsNeutralCulture && culture.Name != "")
+				culture = culture.Parent;
+			SystemLanguage language;
+			if (culture.Name == "")
+				return SystemLanguage.English;
+			return Enum.TryParse(culture.EnglishName, out language) ? language : SystemLanguage.Unknown;
+		}
 
 		public static int loadedLevel { get { return level; } }
 		public static string loadedLevelName { get { return level < 0 ? "" : Engine.scenes[level].Key; } }
@@ -80,13 +95,10 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>
-	/// Set by the host (Player.SetScreen).
-	/// </summary>
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 1280;
-		public static int height { get; internal set; } = 720;
+		public static int width { get; } = 1280;
+		public static int height { get; } = 720;
 	}
 
 	public static class Time
@@ -145,7 +157,7 @@ namespace UnityEngine
 	{
 		static Dictionary<string, int> values;
 
-		public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "slide-puzzle-game", "playerprefs.txt");
+		public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "slide-puzzle-game", "playerprefs.txt");
 
 		static Dictionary<string, int> Values
 		{

@@ -1,6 +1,7 @@
 // Stand-in for Unity's value types and maths: Vector2, Vector3, Quaternion, Color, Rect, Bounds,
 // Mathf and Random, with Unity's rules (clamped Lerp, approximate ==, inclusive float Range).
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -28,7 +29,7 @@ namespace UnityEngine
 
 		public override bool Equals(object o) { return o is Vector2 && this == (Vector2)o; }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
-		public override string ToString() { return string.Format("({0:F2}, {1:F2})", x, y); }
+		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y); }
 	}
 
 	public struct Vector3
@@ -65,7 +66,7 @@ namespace UnityEngine
 
 		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
-		public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
+		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 	}
 
 	public struct Quaternion
@@ -147,7 +148,7 @@ namespace UnityEngine
 			return new Vector3(r.x, r.y, r.z);
 		}
 
-		public override string ToString() { return string.Format("({0:F3}, {1:F3}, {2:F3}, {3:F3})", x, y, z, w); }
+		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F3}, {1:F3}, {2:F3}, {3:F3})", x, y, z, w); }
 	}
 
 	public struct Color
@@ -176,7 +177,7 @@ namespace UnityEngine
 		public static bool operator !=(Color a, Color b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Color && this == (Color)o; }
 		public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() << 2 ^ b.GetHashCode() >> 2 ^ a.GetHashCode(); }
-		public override string ToString() { return string.Format("RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a); }
+		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a); }
 	}
 
 	public struct Rect

@@ -67,14 +67,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void SetScreen(int width, int height)
-		{
-			Screen.width = width;
-			Screen.height = height;
-		}
-
-		public static void SetLanguage(SystemLanguage language) { Application.systemLanguage = language; }
-
 		/// <summary>
 		/// Frames a second of the device: Time.deltaTime is one over it (60 unless set).
 		/// </summary>
