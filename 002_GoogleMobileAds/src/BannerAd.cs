@@ -6,7 +6,8 @@ public class BannerAd : MonoBehaviour
 	public static BannerAd instance;
 	
 	public bool instantShow;
-	private BannerView bannerView;
+	// Kept across scene loads, so a reloaded BannerAd destroys the banner of the one before.
+	private static BannerView bannerView;
 	
 	void Start()
 	{
@@ -16,6 +17,8 @@ public class BannerAd : MonoBehaviour
 	
 	public void Load()
 	{
+		if (bannerView != null)
+			bannerView.Destroy();
 		bannerView = new BannerView("ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX", AdSize.Banner, AdPosition.Bottom);
 
 		

@@ -58,10 +58,18 @@ public class BuyNowButton : MonoBehaviour
 			PlayerPrefs.SetInt("dontremind", 1);
 		}
 		if (linkToCurGame)
+#if UNITY_IOS
+			Application.OpenURL(BuildSettings.iOSLink);
+#else
 			Application.OpenURL(BuildSettings.link);
+#endif
 		else if (linkToPaidVersion)
 			Application.OpenURL(BuildSettings.paidLink);
 		else
+#if UNITY_IOS
+			Application.OpenURL(appleLink);
+#else
 			Application.OpenURL(androidLink);
+#endif
 	}
 }

@@ -84,11 +84,15 @@ public class Fairy : MonoBehaviour
     }
     private void OnBecameInvisible()
     {
-        // Leaving the screen destroys the sprite unless its sound is still playing, so a playing
-        // clip is not cut off.
+        // Leaving the screen destroys the sprite, once its clip's length has passed if its sound is
+        // still playing, so a playing clip is not cut off.
         if (!GetComponent<AudioSource>().isPlaying)
         {
             Destroy(gameObject);
+        }
+        else
+        {
+            Destroy(gameObject, GetComponent<AudioSource>().clip.length);
         }
     }
 }

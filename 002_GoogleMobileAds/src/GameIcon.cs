@@ -39,7 +39,11 @@ public class GameIcon : MonoBehaviour
 			return;
 		
 
+#if UNITY_IOS
+		Application.OpenURL(game.iosurl);
+#else
 		Application.OpenURL(game.androidurl);
+#endif
 		
 	}
 	

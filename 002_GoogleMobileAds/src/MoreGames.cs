@@ -45,6 +45,7 @@ public class MoreGames : MonoBehaviour
 			text.GetComponent<TextMesh>().text = "Please check your connection.";
 			
 			Destroy(gameObject);
+			yield break;
 		}
 		
 		XmlDocument xmlDoc = new XmlDocument();

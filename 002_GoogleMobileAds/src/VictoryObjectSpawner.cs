@@ -29,6 +29,7 @@ public class VictoryObjectSpawner : MonoBehaviour {
 			Fairy fairy = v.GetComponent<Fairy>();
 			Vector3 v1 = v.transform.localScale;
 			v1.Set(v.transform.localScale.x * Random.Range(1.5f, 2), v.transform.localScale.y * Random.Range(1.5f, 2), v.transform.localScale.z);
+			v.transform.localScale = v1;
 			fairy.isVictoryObject = true;
 			// The viewport point of the full screen is (1,1), so waveHeight lands in 1.1–2 and
 			// waveLength in 1.1–3.

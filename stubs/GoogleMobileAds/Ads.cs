@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): the ad network is not reached and
-// no ad is served. A banner records and prints what it is asked (load, show, hide).
+// no ad is served. A banner records and prints what it is asked (load, show, hide, destroy).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -51,6 +51,7 @@ namespace GoogleMobileAds.Api
 
 		public bool loaded { get; private set; }
 		public bool shown { get; private set; }
+		public bool destroyed { get; private set; }
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
@@ -75,6 +76,13 @@ namespace GoogleMobileAds.Api
 		{
 			shown = false;
 			Debug.Log("[ad] banner hidden");
+		}
+
+		public void Destroy()
+		{
+			destroyed = true;
+			shown = false;
+			Debug.Log("[ad] banner destroyed");
 		}
 	}
 }

@@ -70,6 +70,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void BuyInTheShopSendsOnePurchaseAndClosesIt()
+		{
+			World.Start("CategorySelect");
+			GameObject buy = World.Find("Buy");
+			Player.Move(Player.ScreenPoint(buy.transform.position));
+			Player.Frame();
+			Player.Tap(buy);
+			Assert.Equal(new[] { "FullPurchase" }, Player.Logs);
+			Assert.Null(World.Find("Shop"));
+		}
+
+		[Fact]
 		public void HeldBackButtonReturnsToTheLastScene()
 		{
 			World.Start("MainMenu");

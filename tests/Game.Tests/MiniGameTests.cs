@@ -149,6 +149,16 @@ namespace Game.Tests
 			Click("Brush4");
 			Assert.Equal(new Vector2(-560, -120), ((RectTransform)World.Find("Brush4").transform).anchoredPosition);
 			Assert.Equal(new Vector2(-600, 240), ((RectTransform)World.Find("Brush1").transform).anchoredPosition);
+			Assert.Equal(new Vector2(-600, -240), ((RectTransform)World.Find("Brush5").transform).anchoredPosition);
+
+			// A wave from a selected brush other than the first ends with that brush raised.
+			Drawing.BrushButton third = World.Find("Brush3").GetComponent<Drawing.BrushButton>();
+			Player.Set(World.Find("Brush1").GetComponent<Drawing.BrushButton>(), "selected", false);
+			Player.Set(third, "selected", true);
+			Player.Set(third, "wave", true);
+			Player.Run(3);
+			Assert.Equal(new Vector2(-560, 0), ((RectTransform)third.transform).anchoredPosition);
+			Assert.Equal(new Vector2(-600, 240), ((RectTransform)World.Find("Brush1").transform).anchoredPosition);
 		}
 
 		[Fact]

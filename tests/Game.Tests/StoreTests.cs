@@ -57,6 +57,9 @@ namespace Game.Tests
 			Assert.True(banner.shown);
 			World.Find("BannerShow").SetActive(false);
 			Assert.False(banner.shown);
+			Player.Load("MainMenu");
+			Assert.True(banner.destroyed);
+			Assert.False(Player.Get<BannerView>(BannerAd.instance, "bannerView").destroyed);
 		}
 
 		[Fact]

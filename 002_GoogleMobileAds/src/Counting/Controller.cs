@@ -43,7 +43,7 @@ namespace Counting
             int number = (int)(Random.value * 7 + difficulty);
 
             //For variety have the fish be slightly different each time
-            int whichFish = (int)(Random.value * fish.Length);
+            int whichFish = Random.Range(0, fish.Length);
 
             //Spawn the fish and make sure they move if they need to
             fishList = new List<Object>();
@@ -69,7 +69,7 @@ namespace Counting
 
             // Buttons show consecutive numbers starting at first, so the right count falls on a
             // random button index from 0 to buttons.Length - 1.
-            int first = number - (int)(Random.value * buttons.Length);
+            int first = number - Random.Range(0, buttons.Length);
             for (int i = 0; i < buttons.Length; i++)
             {
                 CountingButton temp = buttons[i].GetComponent<CountingButton>();

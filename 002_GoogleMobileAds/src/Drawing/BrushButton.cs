@@ -28,11 +28,15 @@ namespace Drawing
 
         int i;
 
+        void Awake()
+        {
+            // The layout position saved here is where DeSelected returns the button; it is saved
+            // before any brush's Start selects one.
+            originalPos = GetComponent<RectTransform>().anchoredPosition;
+        }
+
         void Start()
         {
-            // The layout position saved here is where DeSelected returns the button.
-            originalPos = GetComponent<RectTransform>().anchoredPosition;
-
             if(selected)
             {
                 Selected();
@@ -52,19 +56,20 @@ namespace Drawing
                 }
                 delayTimer = 0;
                 
-                // At the last brush the wave turns back; on returning to index 0 it restores this
-                // brush if it is selected and stops.
+                // At the last brush the wave turns back; on returning to index 0 it stops, raising
+                // this brush instead of brush 0 if it is selected.
                 if(i >= allBrushes.Length - 1)
                 {
                     waveDone = true;
                 }
                 else if(i <= 0 && waveDone)
                 {
+                    wave = false;
                     if(selected)
                     {
                         Selected();
+                        return;
                     }
-                    wave = false;
                 }
                 
                 // Selecting each brush in turn deselects all the others, so only the current wave

@@ -68,7 +68,7 @@ namespace Slide
             int moves = 0;
             while (moves < difficulty)
             {
-                bool move = basePieces[(int)Mathf.Floor(Random.value * basePieces.Count)].Slide();
+                bool move = basePieces[Random.Range(0, basePieces.Count)].Slide();
                 if (move)
                 {
                     moves++;

@@ -131,8 +131,7 @@ namespace Play
 		{
 			MainCamera();
 			GameObject[] brushes = new GameObject[5];
-			// The first brush, selected, is made last: when it starts, the others have saved their places.
-			for (int i = brushes.Length - 1; i >= 0; i--)
+			for (int i = 0; i < brushes.Length; i++)
 			{
 				brushes[i] = Make("Brush" + (i + 1), Vector3.zero, typeof(RectTransform), typeof(Drawing.BrushButton));
 				((RectTransform)brushes[i].transform).anchoredPosition = new Vector2(-600, 240 - 120 * i);
