@@ -65,7 +65,7 @@ public class PopupButton : MonoBehaviour {
 		if(CollisionTest(pos, rect)) {
 			OnMouseEnter();
 			if(Input.GetMouseButtonUp(0)) {
-				Click();
+				OnMouseUpAsButtonCol();
 			}
 		} else {
 			OnMouseExit();
@@ -75,7 +75,7 @@ public class PopupButton : MonoBehaviour {
 	/// <summary>
 	/// A parent without the named handler ignores the message.
 	/// </summary>
-	void Click() {
+	void OnMouseUpAsButtonCol() {
 		if(destroyButton) {
 			receiver.SendMessage("DestroyShop", SendMessageOptions.DontRequireReceiver);
 		} else if(restoreButton) {
