@@ -55,7 +55,7 @@ public class FlipPanel : MonoBehaviour
 		
 		foreach (var tex in textures)
 		{
-			sprites.Add(Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), (Vector3)(Vector2.zero)));
+			sprites.Add(Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), Vector2.zero));
 		}
 	}
 	

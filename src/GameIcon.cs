@@ -26,7 +26,7 @@ public class GameIcon : MonoBehaviour
 			
 		Material mat = image.material;
 			
-		mat = Instantiate(mat) as Material;
+		mat = Instantiate(mat);
 		mat.mainTexture = www.texture;
 			
 		image.material = mat;

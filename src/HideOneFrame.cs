@@ -3,7 +3,7 @@ using UnityEngine;
 public class HideOneFrame : MonoBehaviour {
 
 		void Awake() {
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).enabled = false;
+			GetComponent<SpriteRenderer>().enabled = false;
 		}
 
 		bool wait = true;
@@ -15,7 +15,7 @@ public class HideOneFrame : MonoBehaviour {
 			wait = false;
 			return;			
 		}
-		((SpriteRenderer)GetComponent<SpriteRenderer>()).enabled = true;
+		GetComponent<SpriteRenderer>().enabled = true;
 	}
 	
 }

@@ -86,7 +86,7 @@ public class MoreGames : MonoBehaviour
 
 			
 			// instantiate the prefab for each game and set its position
-			GameObject g1 = Instantiate(gameprefab) as GameObject;
+			GameObject g1 = Instantiate(gameprefab);
 			
 			g1.GetComponent<GameIcon>().game = game;
 			

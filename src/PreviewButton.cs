@@ -58,7 +58,7 @@ public class PreviewButton : MonoBehaviour {
 		transform.localScale = new Vector3(1, 1, 1);
 		float width = sr.sprite.bounds.size.x;
 		float height = sr.sprite.bounds.size.y;
-		float worldScreenHeight = (float)(Camera.main.orthographicSize * 2.0);
+		float worldScreenHeight = Camera.main.orthographicSize * 2.0f;
 		float worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
 		transform.localScale = new Vector3(worldScreenWidth / width, worldScreenHeight / height, 0);
 	}

@@ -16,7 +16,7 @@ namespace Counting
         GameObject[] buttons;
         [SerializeField]
         GameObject[] fish;
-        List<Object> fishList;
+        List<GameObject> fishList;
         bool resetting;
         bool resetting2;
         
@@ -46,16 +46,16 @@ namespace Counting
             int whichFish = Random.Range(0, fish.Length);
 
             //Spawn the fish and make sure they move if they need to
-            fishList = new List<Object>();
+            fishList = new List<GameObject>();
             for (int i = 0; i < number; i++)
             {
-                Object temp = Instantiate(fish[whichFish]);
+                GameObject temp = Instantiate(fish[whichFish]);
                 fishList.Add(temp);
 
 
                 if (difficulty >= moveAtDifficulty)
                 {
-                    ((GameObject)temp).GetComponent<Fish>().moving = true;
+                    temp.GetComponent<Fish>().moving = true;
                 }
 
                 // Fish land between 1/8 and 3/4 of the screen width and height, which keeps them
@@ -63,8 +63,8 @@ namespace Counting
                 float x = Mathf.Lerp(Screen.width / 8, Screen.width - (Screen.width / 4), Random.value);
                 float y = Mathf.Lerp(Screen.height / 8, Screen.height - (Screen.height / 4), Random.value);
                 
-                ((GameObject)fishList[i]).transform.position = Camera.main.ScreenToWorldPoint(new Vector3(x, y));
-                ((GameObject)fishList[i]).transform.position = new Vector3(((GameObject)fishList[i]).transform.position.x, ((GameObject)fishList[i]).transform.position.y, 100);
+                fishList[i].transform.position = Camera.main.ScreenToWorldPoint(new Vector3(x, y));
+                fishList[i].transform.position = new Vector3(fishList[i].transform.position.x, fishList[i].transform.position.y, 100);
             }
 
             // Buttons show consecutive numbers starting at first, so the right count falls on a

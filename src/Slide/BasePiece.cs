@@ -55,7 +55,7 @@ namespace Slide
 
         Vector2 GetMousePosition()
         {
-            return (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            return Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
 
         void OnMouseDown()
@@ -64,7 +64,7 @@ namespace Slide
             if (!mouseDown && Vector2.Distance(transform.position, controller.positions[empty]) <= width)
             {
                 mouseDown    = true;
-                oldPos       = (Vector2)transform.position;
+                oldPos       = transform.position;
                 oldMousePos  = GetMousePosition();
                 // Slots are swapped at once on press; release may swap back.
                 int temp     = position;
@@ -94,7 +94,7 @@ namespace Slide
                 mouseDown = false;
                 isSnapping = true;
                 // The snap eases from the release point to targetPos over about 1/8 s.
-                oldPos = (Vector2)transform.position;
+                oldPos = transform.position;
             }
         }
         void Update()
