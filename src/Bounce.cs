@@ -15,7 +15,7 @@ public class Bounce : MonoBehaviour {
 		// Rotation is zeroed during Translate so the move follows world axes whatever the tilt,
 		// then restored.
 		Quaternion rot = transform.rotation;
-		transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
+		transform.rotation = Quaternion.identity;
 		transform.Translate(direction * speed * Time.deltaTime);
 		transform.rotation = rot;
 	}

@@ -97,8 +97,8 @@ public class MoreGames : MonoBehaviour
 			i--;
 		}
 		
-		mousePos = new Vector3(0.0f, 0.0f, 0.0f);
-		oldMousePos = new Vector3(0.0f, 0.0f, 0.0f);
+		mousePos = Vector3.zero;
+		oldMousePos = Vector3.zero;
 		
 		oldpos = transform.position.x;
 	

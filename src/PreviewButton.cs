@@ -55,7 +55,7 @@ public class PreviewButton : MonoBehaviour {
 		if(sr == null) {
 			return;
 		}
-		transform.localScale = new Vector3(1, 1, 1);
+		transform.localScale = Vector3.one;
 		float width = sr.sprite.bounds.size.x;
 		float height = sr.sprite.bounds.size.y;
 		float worldScreenHeight = Camera.main.orthographicSize * 2.0f;

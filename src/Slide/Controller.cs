@@ -121,7 +121,7 @@ namespace Slide
                 GetComponent<AudioSource>().Play();
                 SlideGlobals.disableLevelButtons = true;
                 overlayObj = Instantiate(overlay);
-                Instantiate(particles, new Vector3(0, 0, 0), Quaternion.identity);
+                Instantiate(particles, Vector3.zero, Quaternion.identity);
                 frame.GetComponent<SpriteRenderer>().enabled = true;
                 displayedOverlay = true;
             }

@@ -71,7 +71,7 @@ namespace Tangram
             if (dragging && Input.GetMouseButtonUp(0) && !snapped)
             {
                 dragging = false;
-                transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+                transform.rotation = Quaternion.identity;
                 timer = 0;
                 // When dropped, the piece goes back to the lower sorting layer; it was lifted to
                 // layer 2 on press.
@@ -82,7 +82,7 @@ namespace Tangram
                     start = transform.position;
                     target = startPos;
                     startScale = transform.localScale;
-                    targetScale = new Vector3(1, 1, 1);
+                    targetScale = Vector3.one;
                     // Snapping runs at speed 3, about 1/3 second, while the return to the
                     // inventory takes about a second.
                     lerpSpeed = 3;
@@ -119,7 +119,7 @@ namespace Tangram
             {
                 // Grabbing cancels any return animation and restores full size.
                 lerping = false;
-                transform.localScale = new Vector3(1, 1, 1);
+                transform.localScale = Vector3.one;
                 GetComponent<SpriteRenderer>().sortingLayerID = 2;
             }
         }

@@ -103,7 +103,7 @@ namespace Tangram {
                 timer += Time.deltaTime * startSpeed;
                 for (int i = 0; i < pieces.Length; i++) {
                     pieces[i].transform.position = Vector3.Lerp(pieces[i].GetComponent<BasePiece>().startPos, targetPositions[i], Mathf.SmoothStep(0, 1, timer));
-                    pieces[i].transform.localScale = Vector3.Lerp(new Vector3(1, 1, 1), new Vector3(scales[i], scales[i], scales[i]), Mathf.SmoothStep(0, 1, timer));
+                    pieces[i].transform.localScale = Vector3.Lerp(Vector3.one, new Vector3(scales[i], scales[i], scales[i]), Mathf.SmoothStep(0, 1, timer));
 
                     // SmoothStep clamps at 1, so every piece ends exactly on its target before the
                     // flags clear.
