@@ -50,7 +50,7 @@ public class Fairy : MonoBehaviour
                 // Sets y from x directly, which gives a wave around startY; waveHeight scales the
                 // frequency, not the amplitude.
                 transform.position = new Vector2(transform.position.x, -(Mathf.Sin(transform.position.x / waveLength * waveHeight) - startY));
-                if (goingLeft == true)
+                if (goingLeft)
                 {
                     transform.Translate(-moveSpeed * Time.deltaTime, 0, 0);
                 }

@@ -137,12 +137,10 @@ public class MoreGames : MonoBehaviour
 		if (snap)
 		{
 			minDist = Mathf.Infinity;
-			int j = 0;
 			for (int i = 0; i < frames.Count; i++)
 			{
 				if (Vector3.Distance(frames[i].transform.position, Camera.main.transform.position) < minDist)
 				{
-					j = i;
 					snaptarget = frames[i].transform.localPosition.y;
 					minDist = Vector3.Distance(frames[i].transform.position, Camera.main.transform.position);
 				}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using System.Xml;
 using UnityEngine.UI;
 
@@ -25,17 +24,14 @@ public class PollGames : MonoBehaviour
 		
 		XmlDocument xmlDoc = new XmlDocument();
 		xmlDoc.LoadXml(www.text);
-		List<XmlEntity> xmlEntities = new List<XmlEntity>();
 		
 		XmlNode doc = xmlDoc.ChildNodes[0];
 		
-		int i = 0;
+		int numGames = 0;
 		foreach (XmlNode node in doc.ChildNodes)
 		{
-			i++;
+			numGames++;
 		}
-		
-		int numGames = i;
 		
 		if (PlayerPrefs.HasKey("NumGames"))
 		{

@@ -49,8 +49,7 @@ namespace Slide
             pieces = basePieceList;
             foreach (GameObject obj in pieces)
             {
-                Vector3 pos = obj.transform.position;
-                positions.Add(pos);
+                positions.Add(obj.transform.position);
                 if (obj.GetComponent<BasePiece3D>() != null)
                 {
                     basePieces.Add(obj.GetComponent<BasePiece3D>());
@@ -68,8 +67,7 @@ namespace Slide
             int moves = 0;
             while (moves < difficulty)
             {
-                bool move = basePieces[Random.Range(0, basePieces.Count)].Slide();
-                if (move)
+                if (basePieces[Random.Range(0, basePieces.Count)].Slide())
                 {
                     moves++;
                 }
