@@ -86,14 +86,14 @@ public class MoreGames : MonoBehaviour
 
 			
 			// instantiate the prefab for each game and set its position
-			GameObject g1 = Instantiate(gameprefab);
+			GameObject frame = Instantiate(gameprefab);
 			
-			g1.GetComponent<GameIcon>().game = game;
+			frame.GetComponent<GameIcon>().game = game;
 			
-			g1.transform.position = new Vector3(0.0f, g1.GetComponent<BoxCollider2D>().size.y * i * g1.transform.localScale.y);
-			g1.transform.parent = transform;
+			frame.transform.position = new Vector3(0.0f, frame.GetComponent<BoxCollider2D>().size.y * i * frame.transform.localScale.y);
+			frame.transform.parent = transform;
 			
-			frames.Add(g1);
+			frames.Add(frame);
 			i--;
 		}
 		

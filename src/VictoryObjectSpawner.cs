@@ -27,9 +27,9 @@ public class VictoryObjectSpawner : MonoBehaviour {
 			v.GetComponent<SpriteRenderer>().sortingOrder = -1;
 			v.GetComponent<SpriteRenderer>().sortingLayerName = "Overlay";
 			Fairy fairy = v.GetComponent<Fairy>();
-			Vector3 v1 = v.transform.localScale;
-			v1.Set(v.transform.localScale.x * Random.Range(1.5f, 2), v.transform.localScale.y * Random.Range(1.5f, 2), v.transform.localScale.z);
-			v.transform.localScale = v1;
+			Vector3 scale = v.transform.localScale;
+			scale.Set(v.transform.localScale.x * Random.Range(1.5f, 2), v.transform.localScale.y * Random.Range(1.5f, 2), v.transform.localScale.z);
+			v.transform.localScale = scale;
 			fairy.isVictoryObject = true;
 			// The viewport point of the full screen is (1,1), so waveHeight lands in 1.1–2 and
 			// waveLength in 1.1–3.

@@ -16,7 +16,7 @@ namespace Connect
         [SerializeField]
         SpriteRenderer finish;
         Color finishColor;
-        Color color2;
+        Color lineColor;
         [SerializeField]
         GameObject overlay;
 
@@ -60,7 +60,7 @@ namespace Connect
             finishColor = Color.white;
             finishColor.a = 0;
 
-            color2 = Color.black;
+            lineColor = Color.black;
         }
 
         void Update()
@@ -83,8 +83,8 @@ namespace Connect
                 }
 
                 // Fades the drawn line out while the picture fades in, both over about one second.
-                color2.a -= Time.deltaTime;
-                lines.material.color = color2;
+                lineColor.a -= Time.deltaTime;
+                lines.material.color = lineColor;
 
                 if (!shownOverlay)
                 {

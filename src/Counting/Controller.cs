@@ -18,7 +18,7 @@ namespace Counting
         GameObject[] fish;
         List<GameObject> fishList;
         bool resetting;
-        bool resetting2;
+        bool resettingRound;
         
         float timer;
 
@@ -49,13 +49,13 @@ namespace Counting
             fishList = new List<GameObject>();
             for (int i = 0; i < number; i++)
             {
-                GameObject temp = Instantiate(fish[whichFish]);
-                fishList.Add(temp);
+                GameObject newFish = Instantiate(fish[whichFish]);
+                fishList.Add(newFish);
 
 
                 if (difficulty >= moveAtDifficulty)
                 {
-                    temp.GetComponent<Fish>().moving = true;
+                    newFish.GetComponent<Fish>().moving = true;
                 }
 
                 // Fish land between 1/8 and 3/4 of the screen width and height, which keeps them
@@ -72,15 +72,15 @@ namespace Counting
             int first = number - Random.Range(0, buttons.Length);
             for (int i = 0; i < buttons.Length; i++)
             {
-                CountingButton temp = buttons[i].GetComponent<CountingButton>();
-                temp.number = first + i;
-                if (temp.number == number)
+                CountingButton button = buttons[i].GetComponent<CountingButton>();
+                button.number = first + i;
+                if (button.number == number)
                 {
-                    temp.correct = true;
+                    button.correct = true;
                 }
                 else
                 {
-                    temp.correct = false;
+                    button.correct = false;
                 }
             }
         }
@@ -98,7 +98,7 @@ namespace Counting
             fishList.Clear();
 
             timer = 0;
-            resetting2 = false;
+            resettingRound = false;
 
             difficulty++;
             if (difficulty >= highestDifficulty)
@@ -114,7 +114,7 @@ namespace Counting
         {
             // Second phase: one second after the buttons start resetting, the fish are cleared and
             // the next round is set up.
-            if(resetting2)
+            if(resettingRound)
             {
                 timer += Time.deltaTime;
                 if(timer >= 1)
@@ -131,12 +131,12 @@ namespace Counting
                 {
                     foreach (GameObject b in buttons)
                     {
-                        CountingButton butt = b.GetComponent<CountingButton>();
-                        butt.Reset();
+                        CountingButton button = b.GetComponent<CountingButton>();
+                        button.Reset();
                     }
                     resetting = false;
                     timer = 0;
-                    resetting2 = true;
+                    resettingRound = true;
                 }
             }
         }

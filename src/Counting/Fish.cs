@@ -19,10 +19,10 @@ namespace Counting
         bool ending;
 
         float timer;
-        float timer2;
+        float swimTimer;
 
         Vector3 startPos;
-        Vector3 tempPos;
+        Vector3 offscreenPos;
 
         [SerializeField]
         bool flipped;
@@ -47,7 +47,7 @@ namespace Counting
             {
                 transform.position = new Vector3(transform.position.x - 20, transform.position.y, transform.position.z);
             }
-            tempPos = transform.position;
+            offscreenPos = transform.position;
             // Cleared here because the spawner's moving flag is set before Start runs; swaying
             // only begins once the swim-in ends, so that flag has no lasting effect.
             moving = false;
@@ -61,23 +61,23 @@ namespace Counting
             {
                 lerping = true;
                 // Dividing by 2 makes the swim-in take two seconds.
-                timer2 += Time.deltaTime / 2;
+                swimTimer += Time.deltaTime / 2;
 
-                transform.position = Vector3.Lerp(tempPos, startPos, Mathf.SmoothStep(0, 1, timer2));
+                transform.position = Vector3.Lerp(offscreenPos, startPos, Mathf.SmoothStep(0, 1, swimTimer));
                 
-                if(timer2 >= 1)
+                if(swimTimer >= 1)
                 {
                     lerping = false;
                     starting = false;
                     moving = true;
-                    timer2 = 0;
+                    swimTimer = 0;
                 }
             }
 
             if(ending)
             {
-                timer2 += Time.deltaTime / 2;
-                transform.position = Vector3.Lerp(startPos, tempPos, Mathf.SmoothStep(0, 1, timer2));
+                swimTimer += Time.deltaTime / 2;
+                transform.position = Vector3.Lerp(startPos, offscreenPos, Mathf.SmoothStep(0, 1, swimTimer));
             }
 
             if (moving)
@@ -126,11 +126,11 @@ namespace Counting
             startPos = transform.position;
             if (flipped)
             {
-                tempPos = new Vector3(transform.position.x - 20, transform.position.y, transform.position.z);
+                offscreenPos = new Vector3(transform.position.x - 20, transform.position.y, transform.position.z);
             }
             else
             {
-                tempPos = new Vector3(transform.position.x + 20, transform.position.y, transform.position.z);
+                offscreenPos = new Vector3(transform.position.x + 20, transform.position.y, transform.position.z);
             }
         }
     }

@@ -10,13 +10,13 @@ namespace Recycling
         private Quaternion       baseRotation;
         private float            timer = 0;
         private bool             lerping;
-        private float            scaleTimer = 0;
+        private float            glideTimer = 0;
         private int              startLayer;
         private float            wiggleTimer = 0;
         private float            wiggleTime = 0;
         [SerializeField] private float wiggleChance = 10;
         private bool             wiggle = false;
-        private float            timer2;
+        private float            rotationTimer;
         private bool             lerpBackRot;
         private Quaternion       startRot;
         private Vector3          lerpStart;
@@ -51,29 +51,29 @@ namespace Recycling
 
            if (wiggle)
             {
-                timer2 += Time.deltaTime;
+                rotationTimer += Time.deltaTime;
 
                 // Swings about z by up to ±2 degrees for one second.
-                transform.rotation = Quaternion.Euler(new Vector3(0, 0, Mathf.Sin(timer2 * 5) * 2));
-                if (timer2 >= 1)
+                transform.rotation = Quaternion.Euler(new Vector3(0, 0, Mathf.Sin(rotationTimer * 5) * 2));
+                if (rotationTimer >= 1)
                 {
                     // Rotation is eased back from wherever the wiggle stopped, over about 1/3 s.
                     startRot = transform.rotation;
                     lerpBackRot = true;
-                    timer2 = 0;
+                    rotationTimer = 0;
                     wiggle = false;
                 }
             }
 
             if (lerpBackRot)
             {
-                timer2 += Time.deltaTime * 3;
+                rotationTimer += Time.deltaTime * 3;
 
-                transform.rotation = Quaternion.Lerp(startRot, baseRotation, timer2);
+                transform.rotation = Quaternion.Lerp(startRot, baseRotation, rotationTimer);
 
-                if (timer2 >= 1)
+                if (rotationTimer >= 1)
                 {
-                    timer2 = 0;
+                    rotationTimer = 0;
                     lerpBackRot = false;
                     transform.rotation = baseRotation;
                 }
@@ -114,15 +114,15 @@ namespace Recycling
                 if (lerping)
                 {
 
-                    scaleTimer += Time.deltaTime;
+                    glideTimer += Time.deltaTime;
 
-                    // SmoothStep eases the glide home; with scaleTimer at 1 the result equals
+                    // SmoothStep eases the glide home; with glideTimer at 1 the result equals
                     // spawn exactly, so the equality check ends it after about one second.
-                    transform.position = Vector3.Lerp(lerpStart, spawn, Mathf.SmoothStep(0, 1, scaleTimer));
+                    transform.position = Vector3.Lerp(lerpStart, spawn, Mathf.SmoothStep(0, 1, glideTimer));
 
                     if (transform.position == spawn)
                     {
-                        scaleTimer = 0;
+                        glideTimer = 0;
                         GetComponent<SpriteRenderer>().sortingOrder = startLayer;
                         lerping = false;
                     }
@@ -152,7 +152,7 @@ namespace Recycling
         private void OnMouseDrag()
         {
 
-            scaleTimer = 0;
+            glideTimer = 0;
             dragging   = true;
 
             // Draws the dragged item above pieces with lower sorting order; startLayer restores it
@@ -162,8 +162,8 @@ namespace Recycling
             if (Vector3.Distance(transform.position, TrashType.transform.position) <= TrashDistance)
             {
                 timer += Time.deltaTime * 10;
-                float scale = Mathf.Sin(timer * 3);
-                transform.rotation = Quaternion.Euler(new Vector3(0, 0, scale));
+                float angle = Mathf.Sin(timer * 3);
+                transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
             }
 
             // z is zeroed so the item stays in the 2D plane.

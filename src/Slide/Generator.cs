@@ -160,27 +160,27 @@ namespace Slide
 
                     obj.GetComponent<MeshRenderer>().material = prefabMat;
 
-                    int tempLevels = 0;
+                    int categoryStart = 0;
                     // Images are stored one category after another. The index is the sum of the
                     // earlier categories' level counts plus the level, so with counts 20,20
                     // category TWO level 3 uses index 23.
                     for (int l = 0; l < (int)SlideGlobals.Category; l++)
                     {
-                        tempLevels += levelsPerGame[l];
+                        categoryStart += levelsPerGame[l];
                     }
 
                     if ((int)SlideGlobals.Category != 0)
                     {
-                        Texture2D tempTex = Resources.Load<Texture2D>(SlideGlobals.Category.ToString().ToLower() + "/" + SlideGlobals.PUZZLEMATERIALS[tempLevels + level]);
-                        Debug.Log(SlideGlobals.Category.ToString().ToLower() + "/" + SlideGlobals.PUZZLEMATERIALS[tempLevels + level]);
-                        prefabMat.SetTexture("_MainTex", tempTex);
-                        preview.GetComponent<PreviewButton>().levelMaterial = tempTex;
+                        Texture2D texture = Resources.Load<Texture2D>(SlideGlobals.Category.ToString().ToLower() + "/" + SlideGlobals.PUZZLEMATERIALS[categoryStart + level]);
+                        Debug.Log(SlideGlobals.Category.ToString().ToLower() + "/" + SlideGlobals.PUZZLEMATERIALS[categoryStart + level]);
+                        prefabMat.SetTexture("_MainTex", texture);
+                        preview.GetComponent<PreviewButton>().levelMaterial = texture;
                     }
                     else
                     {
-                        Texture2D tempTex = Resources.Load<Texture2D>(SlideGlobals.Category.ToString().ToLower() + "/" + SlideGlobals.PUZZLEMATERIALS[tempLevels + level]);
-                        prefabMat.SetTexture("_MainTex", tempTex);
-                        preview.GetComponent<PreviewButton>().levelMaterial = tempTex;
+                        Texture2D texture = Resources.Load<Texture2D>(SlideGlobals.Category.ToString().ToLower() + "/" + SlideGlobals.PUZZLEMATERIALS[categoryStart + level]);
+                        prefabMat.SetTexture("_MainTex", texture);
+                        preview.GetComponent<PreviewButton>().levelMaterial = texture;
                     }
 
                     if (SlideGlobals.difficulty == Difficulty.EASY)
